@@ -24,8 +24,8 @@ namespace ExecuterForm
 
             // The receiver starts even when InitializeExecuter returned early for too few
             // arguments, so it then runs with ExecuterConfig left unset.
-            RequestReceiver request = new RequestReceiver();
-            request.Run();
+            RequestReceiver receiver = new RequestReceiver();
+            receiver.Run();
         }
 
         private void InitializeExecuter(string[] args)
