@@ -34,7 +34,7 @@ namespace ExecuterForm
             // pid file and EUDC are all skipped.
             if (args.Length < 5)
             {
-                System.Diagnostics.Trace.Write("[Executer] Illegal number of parameters.");
+                Trace.Write("[Executer] Illegal number of parameters.");
                 return;
             }
 
@@ -63,7 +63,7 @@ namespace ExecuterForm
             EngineLog.Info("[Executer] LogLevel=" + ExecuterConfig.LogLevel);
             EngineLog.Info("[Executer] ExecuterMode=" + ExecuterConfig.ExecuterMode);
 
-            Weldetix.Common.PidFile.MakePidFile(ExecuterConfig.HomeDir, Process.GetCurrentProcess().Id.ToString());
+            PidFile.MakePidFile(ExecuterConfig.HomeDir, Process.GetCurrentProcess().Id.ToString());
             // An EUDC failure is only logged, and startup continues.
             try
             {
